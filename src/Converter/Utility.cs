@@ -5,7 +5,6 @@ using System.Windows.Media.Imaging;
 
 using System.IO;
 using System.Diagnostics;
-using System.Windows.Resources;
 
 using QRCode.Resources.Strings;
 
