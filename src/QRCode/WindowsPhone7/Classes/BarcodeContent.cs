@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using QRCode.Resources.Strings;
 
@@ -369,7 +368,7 @@ namespace QRCode.Classes
             if (matched.Success)
             {  
                 var regex = "(SUMMARY:|DTSTART:|DTEND:)";
-                var strings = Regex.Split(Regex.Replace(barcodeContentString, "(BEGIN:VEVENT)|(END:VEVENT)", string.Empty, RegexOptions.IgnoreCase), regex, RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
+                var strings = Regex.Split(Regex.Replace(barcodeContentString, "(BEGIN:VEVENT)|(END:VEVENT)", string.Empty, RegexOptions.IgnoreCase), regex, RegexOptions.IgnoreCase);
 
                 for (int i = 0; i < strings.Length; i++)
                 {
