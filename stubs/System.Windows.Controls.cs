@@ -68,7 +68,7 @@ namespace System.Windows.Controls
 
     public class CheckBox : ContentControl
     {
-        public bool? IsChecked { get; set; }
+        public bool? IsChecked { get; set; } = false;
     }
 
     public class TextBlock : FrameworkElement
