@@ -22,16 +22,21 @@ namespace QRCode.Tests
         [InlineData("MAILTO:me@example.com hi", "EMAIL", "send e-mail=me@example.com|text content=hi")]
         [InlineData("TEL:0101234567", "TEL", "call mobile=0101234567")]
         [InlineData("SMSTO:0101234567:hello", "SMS", "text mobile=0101234567|text content=hello")]
+        [InlineData("SMSTO:0101234567", "SMS", "text mobile=0101234567|text content=")]
         [InlineData("MMS:0101234567:hi", "MMS", "text mobile=0101234567|text content=hi")]
+        [InlineData("MMSTO:0101234567:see you at 10:30", "MMS", "text mobile=0101234567|text content=see you at 10:30")]
+        [InlineData("MMSTO:0101234567", "MMS", "text mobile=0101234567|text content=")]
         [InlineData("GEO:37.5,127.0", "GEO", "location=37.5,127.0")]
         [InlineData("MECARD:N:Kim;TEL:0101234567;EMAIL:kim@example.com;ADR:Seoul;URL:http://example.com;NOTE:hi;X:y;;", "VCARD",
             "name=Kim|call mobile=0101234567|text mobile=0101234567|send e-mail=kim@example.com|address=Seoul|view website=http://example.com|note=hi;y")]
         [InlineData("WIFI:T:WPA;S:home;P:secret;;", "WIFI", "wi-fi info=authentication type : WPA\nssid : home\npassword : secret")]
+        [InlineData("WIFI:T:WPA;S:my home;P:open sesame;; Scan me", "WIFI", "wi-fi info=authentication type : WPA\nssid : my home\npassword : open sesame|text content=Scan me")]
         [InlineData("BEGIN:VEVENT\nSUMMARY:Meeting\nDTSTART:20261211T100000Z\nDTEND:20261211T110000Z\nEND:VEVENT", "ICAL",
             "calendar event=summary : Meeting\nbegin : 20261211T100000Z\nend : 20261211T110000Z\n")]
         [InlineData("youtube://www.youtube.com/watch?v=abc", "YOUTUBE", "view video=youtube://www.youtube.com/watch?v=abc")]
         [InlineData("Game|zune://navigate/?appID=1234", "ZUNE", "text content=Game|zune application=1234")]
         [InlineData("http://social.zune.net/redirect?type=album&id=abc", "ZUNE", "zune music=http://social.zune.net/External/LaunchZuneProtocol.aspx?pathuri=navigate?albumid=abc")]
+        [InlineData("http://social.zune.net/", "ZUNE", "zune music=http://social.zune.net/External/LaunchZuneProtocol.aspx?pathuri=navigate?")]
         [InlineData("just words", "TEXT", "text content=just words")]
         public void ParseBarcodeFindsTheKindAndItsItems(string text, string type, string items)
         {
@@ -60,8 +65,8 @@ namespace QRCode.Tests
             Assert.True(QRContent.Save(content, "a.xml"));
             var loaded = QRContent.Load("a.xml");
 
-            Assert.Equal(("note", BarcodeContent.BarcodeType.VCARD, "Kim", "0101234567", content.Content.OriginalString),
-                (loaded.ContentDescription, loaded.Content.Type, loaded.Content.VCARD.N, loaded.Content.VCARD.TEL, loaded.Content.OriginalString));
+            Assert.Equal(("a.jpeg", "12/11/2026 10:00:00", "note", BarcodeContent.BarcodeType.VCARD, "Kim", "0101234567", content.Content.OriginalString),
+                (loaded.ContentBitmap, loaded.ContentDateTime, loaded.ContentDescription, loaded.Content.Type, loaded.Content.VCARD.N, loaded.Content.VCARD.TEL, loaded.Content.OriginalString));
             Assert.ThrowsAny<Exception>(() => QRContent.Load("missing.xml"));
         }
 
@@ -74,11 +79,15 @@ namespace QRCode.Tests
 
             SerializeHelper.SaveCollectionToIsolatedStorage(new ObservableCollection<QRSummary> { first, second }, "history/QRSummaries.xml");
             SerializeHelper.SaveCollectionToIsolatedStorage(new ObservableCollection<QRSummary> { first }, "history/QRSummaries.xml");
+            // A collection that cannot be written leaves the saved file as it was.
+            SerializeHelper.SaveCollectionToIsolatedStorage(new ObservableCollection<QRSummary> { second, new UnknownSummary() }, "history/QRSummaries.xml");
             var loaded = Assert.Single(SerializeHelper.LoadCollectionFromIsolatedStorage<QRSummary>("history/QRSummaries.xml"));
 
             Assert.Equal(("a.jpeg", "a.xml", "note", "TEL", "12/11/2026 10:00:00", "0101234567"),
                 (loaded.JpegPath, loaded.XmlPath, loaded.Description, loaded.Type, loaded.DateTimeString, loaded.Summary));
         }
+
+        public class UnknownSummary : QRSummary { }
 
         [Fact]
         public void TombStoningManagerRestoresWhatItPreservedAndDefaultsToText()

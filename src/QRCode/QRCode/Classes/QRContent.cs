@@ -109,13 +109,16 @@ namespace QRCode.Classes
         {
             try
             {
-                using (IsolatedStorageFileStream fileStream = IsolatedStorageFile.GetUserStoreForApplication().OpenFile(path, FileMode.Open))
+                using (IsolatedStorageFile fileSpace = IsolatedStorageFile.GetUserStoreForApplication())
+                using (IsolatedStorageFileStream fileStream = fileSpace.OpenFile(path, FileMode.Open))
                 {
                     XmlReader xReader = XmlReader.Create(fileStream);
 
                     XElement element = XElement.Load(xReader);
 
                     QRContent qRContent = new QRContent();
+                    qRContent.ContentBitmap = element.Element("ContentBitmap").Value;
+                    qRContent.ContentDateTime = element.Element("ContentDateTime").Value;
                     qRContent.ContentDescription = element.Element("ContentDescription").Value;
                     qRContent.Content.Type = (BarcodeContent.BarcodeType)Enum.Parse(typeof(BarcodeContent.BarcodeType), element.Element("Type").Value.ToString(), true);
                     qRContent.Content.OriginalString = element.Element("OriginalString").Value;

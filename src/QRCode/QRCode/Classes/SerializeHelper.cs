@@ -43,6 +43,7 @@ namespace QRCode.Classes
                     catch (InvalidOperationException e)
                     {
                         e.Message.ToString();
+                        return;
                     }
             
                     writer.Close();

@@ -114,12 +114,12 @@ namespace QRCode.Classes
                 if (matched.Value.Contains("zune://"))
                 {
                     result.Zune.ContentType = AppResources.WP_APPLICATION_NORMAL;
-                    result.Zune.ContentIdentifier = matched.Value.Split(new string[] { "=" },StringSplitOptions.RemoveEmptyEntries)[1];
+                    result.Zune.ContentIdentifier = matched.Value.Split(new string[] { "=" },StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(1);
                 }
                 else
                 {
                     result.Zune.ContentType = AppResources.WP_MUSIC_NORMAL;
-                    result.Zune.ContentIdentifier = string.Format("http://social.zune.net/External/LaunchZuneProtocol.aspx?pathuri=navigate?{0}", matched.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries)[1].Replace("type=", string.Empty).Replace("&", string.Empty));
+                    result.Zune.ContentIdentifier = string.Format("http://social.zune.net/External/LaunchZuneProtocol.aspx?pathuri=navigate?{0}", (matched.Value.Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(1) ?? string.Empty).Replace("type=", string.Empty).Replace("&", string.Empty));
                 }
                 result.Text = barcodeContentString.Replace(matched.Value, string.Empty).Trim();
                 try
@@ -256,7 +256,7 @@ namespace QRCode.Classes
             if (matched.Success)
             {
                 result.SMS_Recipient = StringExtension.RemoveHeader(matched.Value, ":").Split(new char[] { ':' })[0];
-                result.SMS = StringExtension.RemoveHeader(matched.Value, ":").Split(new char[] { ':' })[1];
+                result.SMS = StringExtension.RemoveHeader(matched.Value, ":").Split(new char[] { ':' }, 2).ElementAtOrDefault(1);
                 result.Type = BarcodeType.SMS;
                 return result;
             }
@@ -267,7 +267,7 @@ namespace QRCode.Classes
             if (matched.Success)
             {
                 result.MMS_Recipient = StringExtension.RemoveHeader(matched.Value, ":").Split(new char[] { ':' })[0];
-                result.MMS = StringExtension.RemoveHeader(matched.Value, ":").Split(new char[] { ':' })[1];
+                result.MMS = StringExtension.RemoveHeader(matched.Value, ":").Split(new char[] { ':' }, 2).ElementAtOrDefault(1);
                 result.Type = BarcodeType.MMS;
                 return result;
             }
@@ -328,7 +328,7 @@ namespace QRCode.Classes
             }
 
             //WIFI
-            pattern = "(WIFI):[\\S]*";
+            pattern = "(WIFI):[\\S\\s]*?(;;|$)";
             matched = Regex.Match(barcodeContentString, pattern, RegexOptions.IgnoreCase);
             if (matched.Success)
             {
@@ -354,7 +354,7 @@ namespace QRCode.Classes
                         result.Text += ";" + content;
                     }
                 }
-                result.Text = barcodeContentString.Replace(matched.Value,string.Empty).Trim();
+                result.Text = barcodeContentString.Replace(matched.Value,string.Empty).Trim() + result.Text;
                 result.Type = BarcodeType.WIFI;
                 return result; 
             }
