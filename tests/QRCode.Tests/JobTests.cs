@@ -142,6 +142,13 @@ namespace QRCode.Tests
             Assert.Equal("the office", Assert.Single(SerializeHelper.LoadCollectionFromIsolatedStorage<QRSummary>("QRSummaries.xml")).Description);
             Phone.Click("edit note");
             Assert.StartsWith("=== DescriptionEditPage ===\nedit note\n[the office]\n", Shown);
+
+            // The app is tombstoned while the note is edited; on return the draft is kept.
+            ((TextBox)Phone.Page.FindName("textBox1")).Text = "the lab";
+            Tombstone();
+            Assert.StartsWith("=== DescriptionEditPage ===\nedit note\n[the lab]\n", Shown);
+            Phone.Click("save");
+            Assert.Equal("the lab", Assert.Single(App.QRSummaries).Description);
         }
 
         [Fact]
@@ -149,7 +156,6 @@ namespace QRCode.Tests
         {
             Seed(("12/11/2026 10:00:00", "TEL:0101234567"));
             Start();
-            WaitForCamera();
 
             Phone.Click("history");
             Assert.Equal("=== HistoryPage ===\nQR CODE\nhistory\n- 12/11/2026 10:00:00\n(delete)\n", Shown);
@@ -164,7 +170,6 @@ namespace QRCode.Tests
         {
             Seed(("12/11/2026 10:00:00", "TEL:0101234567"), ("12/11/2026 11:00:00", "MAILTO:me@example.com"));
             Start();
-            WaitForCamera();
             Phone.Click("history");
 
             Phone.Click("delete");
@@ -191,10 +196,8 @@ namespace QRCode.Tests
         public void AResultPageWhoseContentWasLostRestoresItFromItsState()
         {
             ShowResult("TEL:0101234567");
-            Phone.Tap("add note");
 
-            App.QRContent = null;
-            Phone.Back();
+            Tombstone();
 
             Assert.Equal("TEL:0101234567", App.QRContent.Content.OriginalString);
             Assert.Contains("- call mobile | 0101234567\n", Shown);
@@ -208,7 +211,6 @@ namespace QRCode.Tests
 
             App.Terminate();
             Start();
-            WaitForCamera();
             Phone.Click("history");
 
             Assert.Contains("- " + scanned + "\n", Shown);

@@ -56,8 +56,13 @@ namespace QRCode.Tests
             Phone.Run();
         }
 
-        // The camera starts on a thread of its own; until it has, the History button does nothing.
-        protected static void WaitForCamera() => Phone.Run(() => false, 0.3);
+        // The phone leaves the app (here: for another page), drops its memory, and returns to the page with Back.
+        protected void Tombstone()
+        {
+            App.RootFrame.Navigate(new Uri("/Pages/HistoryPage.xaml", UriKind.Relative));
+            App.QRContent = null;
+            Phone.Back();
+        }
 
         protected void Scan(string text)
         {

@@ -52,6 +52,13 @@ namespace QRCode.Pages
             if(App.QRContent == null) App.QRContent = TombStoningManager.RestoreQRState(State, App.CurrentQRCode);
         }
 
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+            TombStoningManager.PreserveState(State, App.QRContent, App.CurrentQRCode);
+            TombStoningManager.PreserveStringState(State, textBox1);
+        }
+
         private void BuildApplicationBar()
         {
             ApplicationBar = new ApplicationBar();
@@ -63,10 +70,10 @@ namespace QRCode.Pages
 
         void applicationBarIconSaveButton_Click(object sender, EventArgs e)
         {
+            App.QRContent.ContentDescription = textBox1.Text;
+
             TombStoningManager.PreserveState(State, App.QRContent, App.CurrentQRCode);
             TombStoningManager.PreserveStringState(State, textBox1);
-
-            App.QRContent.ContentDescription = textBox1.Text;
 
             //ListBox current Save
             foreach (var item in App.QRSummaries)
