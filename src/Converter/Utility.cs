@@ -72,9 +72,11 @@ namespace QRCode.Classes
             }
         }
 
-        public static void SaveJpegToIsolatedStorage(WriteableBitmap writeableBitmap, int quality = 70)
+        public static string SaveJpegToIsolatedStorage(WriteableBitmap writeableBitmap, int quality = 70)
         {
-            SaveJpegToIsolatedStorage(writeableBitmap, RandomString(10), quality);
+            string path = RandomString(10);
+            SaveJpegToIsolatedStorage(writeableBitmap, path, quality);
+            return path;
         }
 
         public static WriteableBitmap Rotate(this WriteableBitmap bmp, int angle)
@@ -83,7 +85,7 @@ namespace QRCode.Classes
             int h = bmp.PixelHeight;
             int[] p = bmp.Pixels;
             int len = 0;
-            angle = angle % 360;
+            angle = (angle % 360 + 360) % 360;
             WriteableBitmap target = null;
 
             if (angle > 0 && angle <= 90)
@@ -185,10 +187,13 @@ namespace QRCode.Classes
 
         public static Microsoft.Xna.Framework.Audio.SoundEffectInstance Ring(string path)
         {
-            var se = Microsoft.Xna.Framework.Audio.SoundEffect.FromStream(Microsoft.Xna.Framework.TitleContainer.OpenStream(path));
-            var sei = se.CreateInstance();
-            sei.Volume = 1.0f;
-            return sei;
+            using (var stream = Microsoft.Xna.Framework.TitleContainer.OpenStream(path))
+            {
+                var se = Microsoft.Xna.Framework.Audio.SoundEffect.FromStream(stream);
+                var sei = se.CreateInstance();
+                sei.Volume = 1.0f;
+                return sei;
+            }
         }
 
     }

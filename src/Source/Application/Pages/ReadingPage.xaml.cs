@@ -288,6 +288,7 @@ namespace QRCode.Pages
                 {
                     BitmapImage imageSource = new BitmapImage();
                     imageSource.SetSource(e.ChosenPhoto);
+                    e.ChosenPhoto.Dispose();
 
                     WriteableBitmap photoChoosedWriteableBitmap = null;
                     photoChoosedWriteableBitmap = new WriteableBitmap(imageSource);
@@ -397,7 +398,7 @@ namespace QRCode.Pages
                 {
                     ReadComplete = true;
 
-                    simpleQRReader.QRReadCompleted -= simpleQRReader_QRReadCompleted;
+                    if (simpleQRReader != null) simpleQRReader.QRReadCompleted -= simpleQRReader_QRReadCompleted;
                     camera.Initialized -= camera_Initialized;
 
                     camera.CancelFocus();
@@ -421,6 +422,8 @@ namespace QRCode.Pages
         private void applicationBarIconOpenButton_Click(object sender, EventArgs e)
         {
             ReadComplete = true;
+            camera.Initialized -= camera_Initialized;
+            camera.Dispose();
             PhotoChooserTask photoChooserTask = new PhotoChooserTask();
             photoChooserTask.ShowCamera = false;
             photoChooserTask.Completed += new EventHandler<PhotoResult>(photoChooserTask_Completed);
