@@ -70,10 +70,10 @@ namespace QRCode.Pages
 
         void applicationBarIconSaveButton_Click(object sender, EventArgs e)
         {
-            App.QRContent.ContentDescription = textBox1.Text;
-
             TombStoningManager.PreserveState(State, App.QRContent, App.CurrentQRCode);
             TombStoningManager.PreserveStringState(State, textBox1);
+
+            App.QRContent.ContentDescription = textBox1.Text;
 
             //ListBox current Save
             foreach (var item in App.QRSummaries)
