@@ -4,7 +4,7 @@ using QRCode.Resources.Strings;
 
 namespace QRCode.Classes
 {
-    public class GetDeafaultAddNoteStringConverter : IValueConverter
+    public class GetDefaultAddNoteStringConverter : IValueConverter
     {
         #region IValueConverter Members
 

@@ -5,7 +5,7 @@ using System.Windows.Data;
 
 namespace QRCode.Classes
 {
-    public class StringShortenCoverter : IValueConverter
+    public class StringShortenConverter : IValueConverter
     {
         #region IValueConverter Members
 

@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 
 namespace QRCode.Classes
 {
-    public class ToUpperConvereter : IValueConverter
+    public class ToUpperConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
