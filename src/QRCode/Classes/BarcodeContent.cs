@@ -15,8 +15,8 @@ namespace QRCode.Classes
     {
         private vCARD vcard;
         private WIFI wifi;
-        private iCAL icAL;
-        private ZUNE zuNe;
+        private iCAL ical;
+        private ZUNE zune;
 
         public enum BarcodeType
         {
@@ -67,25 +67,25 @@ namespace QRCode.Classes
         {
             get
             {
-                if (icAL == null)
+                if (ical == null)
                 {
-                    icAL = new iCAL();
+                    ical = new iCAL();
                 }
-                return icAL;
+                return ical;
             }
-            set { icAL = value; }
+            set { ical = value; }
         }
         public ZUNE Zune
         {
             get
             {
-                if (zuNe == null)
+                if (zune == null)
                 {
-                    zuNe = new ZUNE();
+                    zune = new ZUNE();
                 }
-                return zuNe;
+                return zune;
             }
-            set { zuNe = value; }
+            set { zune = value; }
         }
         public string URL { get; set; }
         public string EMail { get; set; }
@@ -412,7 +412,7 @@ namespace QRCode.Classes
                         result.Add(new ResultBarcodeContent(AppResources.WP_TEXT_CONTENT_NORMAL, Text, BarcodeType.TEXT,BarcodeType.NONE));
                     break;
                 case BarcodeType.ICAL:
-                    result.Add(new ResultBarcodeContent(AppResources.WP_CALEDAR_EVENT_NORMAL, string.Format("{0} : {1}\n{2} : {3}\n{4} : {5}", AppResources.WP_SUMMARY_NORMAL, ICAL.Summary, AppResources.WP_BEGIN_NORMAL, ICAL.Start, AppResources.WP_END_NORMAL, ICAL.End).Replace("\n\n", "\n"), BarcodeType.ICAL,BarcodeType.NONE));
+                    result.Add(new ResultBarcodeContent(AppResources.WP_CALENDAR_EVENT_NORMAL, string.Format("{0} : {1}\n{2} : {3}\n{4} : {5}", AppResources.WP_SUMMARY_NORMAL, ICAL.Summary, AppResources.WP_BEGIN_NORMAL, ICAL.Start, AppResources.WP_END_NORMAL, ICAL.End).Replace("\n\n", "\n"), BarcodeType.ICAL,BarcodeType.NONE));
                     if (!string.IsNullOrEmpty(Text))
                         result.Add(new ResultBarcodeContent(AppResources.WP_TEXT_CONTENT_NORMAL, Text, BarcodeType.TEXT,BarcodeType.NONE));
                     break;

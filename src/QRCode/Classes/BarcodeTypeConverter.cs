@@ -22,7 +22,7 @@ namespace QRCode.Classes
             }
             else if(type == "ICAL")
             {
-                return AppResources.WP_CALEDAR_EVENT_NORMAL;
+                return AppResources.WP_CALENDAR_EVENT_NORMAL;
             }
             else if(type == "URL")
             {

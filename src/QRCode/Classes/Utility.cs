@@ -18,15 +18,15 @@ namespace QRCode.Classes
         /// <summary>
         /// 사진HUB를 사용할수 있으면 true, 아니면 false. 이 함수는 단말기가 사진 HUB를 사용할수 있는지 판단한다.
         /// </summary>
-        public static bool TryGetPictureHubAvaliable()
+        public static bool TryGetPictureHubAvailable()
         {
             using (MemoryStream stream = new MemoryStream())
             {
                 try
                 {
                     new Microsoft.Xna.Framework.Media.MediaLibrary().SavePicture("ExceptionThrowingImageFileName", stream);
-                    var labraray = new Microsoft.Xna.Framework.Media.MediaLibrary().Pictures;
-                    labraray[0].GetThumbnail();
+                    var library = new Microsoft.Xna.Framework.Media.MediaLibrary().Pictures;
+                    library[0].GetThumbnail();
 
                     return true;
                 }
@@ -147,7 +147,7 @@ namespace QRCode.Classes
 
         public static BitmapImage LoadJpegFromIsolatedStorage(string path)
         {
-            return GALRALIO.Library.Media.Image.ImageHelper.LoagJpeg(path);
+            return GALRALIO.Library.Media.Image.ImageHelper.LoadJpeg(path);
         }
 
         

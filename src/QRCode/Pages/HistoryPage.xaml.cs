@@ -82,8 +82,8 @@ namespace QRCode.Pages
                                                                           var selectedQRSummary = selectedItem as QRSummary;
                                                                           System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication().DeleteFile(selectedQRSummary.JpegPath);
                                                                           System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication().DeleteFile(selectedQRSummary.XmlPath);
-                                                                          var succedeRemoveQRSummaryItem = App.QRSummaries.Remove(selectedQRSummary);
-                                                                          if (succedeRemoveQRSummaryItem)
+                                                                          var succeedRemoveQRSummaryItem = App.QRSummaries.Remove(selectedQRSummary);
+                                                                          if (succeedRemoveQRSummaryItem)
                                                                           {
                                                                               alertReserved = true;
                                                                           }

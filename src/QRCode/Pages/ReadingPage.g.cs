@@ -8,7 +8,7 @@ namespace QRCode.Pages {
     /// </summary>
     public partial class ReadingPage : Microsoft.Phone.Controls.PhoneApplicationPage {
         
-        internal System.Windows.Media.Animation.Storyboard LatticeBackgdoundStoryboard;
+        internal System.Windows.Media.Animation.Storyboard LatticeBackgroundStoryboard;
         
         internal System.Windows.Media.Animation.Storyboard CaptureCompleteStoryboard;
         
@@ -36,7 +36,7 @@ namespace QRCode.Pages {
             }
             _contentLoaded = true;
             System.Windows.Application.LoadComponent(this, new System.Uri("/QRCode;component/Pages/ReadingPage.xaml", System.UriKind.Relative));
-            this.LatticeBackgdoundStoryboard = ((System.Windows.Media.Animation.Storyboard)(this.FindName("LatticeBackgdoundStoryboard")));
+            this.LatticeBackgroundStoryboard = ((System.Windows.Media.Animation.Storyboard)(this.FindName("LatticeBackgroundStoryboard")));
             this.CaptureCompleteStoryboard = ((System.Windows.Media.Animation.Storyboard)(this.FindName("CaptureCompleteStoryboard")));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
             this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));

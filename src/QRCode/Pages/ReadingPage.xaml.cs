@@ -65,12 +65,12 @@ namespace QRCode.Pages
                 // 레이아웃 갱신 시작
                 Dispatcher.BeginInvoke(() =>
                 {
-                    LatticeBackgdoundStoryboard.Stop();
+                    LatticeBackgroundStoryboard.Stop();
                 });
 
                 Dispatcher.BeginInvoke(() =>
                 {
-                    LatticeBackgdoundStoryboard.Begin();
+                    LatticeBackgroundStoryboard.Begin();
                 });
 
                 Dispatcher.BeginInvoke(() =>
@@ -148,7 +148,7 @@ namespace QRCode.Pages
 
                 Dispatcher.BeginInvoke(() =>
                 {
-                    LatticeBackgdoundStoryboard.Stop();
+                    LatticeBackgroundStoryboard.Stop();
                 });
 
                 string ApplicationGuid = Utility.RandomString(20);
@@ -306,7 +306,7 @@ namespace QRCode.Pages
 
                         Dispatcher.BeginInvoke(() =>
                         {
-                            LatticeBackgdoundStoryboard.Stop();
+                            LatticeBackgroundStoryboard.Stop();
                         });
 
                         string ApplicationGuid = Utility.RandomString(20);

@@ -309,7 +309,7 @@ namespace QRCode.Pages
             NavigationService.Navigate(new Uri("/Pages/DescriptionEditPage.xaml", UriKind.Relative));
         }
 
-        #region Buiding ApplicationBar
+        #region Building ApplicationBar
 
         private void BuildApplicationBar()
         {

@@ -68,9 +68,9 @@ namespace QRCode.Resources.Strings {
             }
         }
         
-        public static string WP_CALEDAR_EVENT_NORMAL {
+        public static string WP_CALENDAR_EVENT_NORMAL {
             get {
-                return ResourceManager.GetString("WP_CALEDAR_EVENT_NORMAL", resourceCulture);
+                return ResourceManager.GetString("WP_CALENDAR_EVENT_NORMAL", resourceCulture);
             }
         }
         

@@ -9,7 +9,7 @@ namespace GALRALIO.Library.Media.Image
         /// <summary>
         /// Isolated storage의 사진 파일을 읽음. 파일이 없으면 null.
         /// </summary>
-        public static BitmapImage LoagJpeg(string path)
+        public static BitmapImage LoadJpeg(string path)
         {
             using (IsolatedStorageFile userFile = IsolatedStorageFile.GetUserStoreForApplication())
             {
