@@ -120,7 +120,7 @@ namespace QRCode.Classes
                     qRContent.ContentBitmap = element.Element("ContentBitmap").Value;
                     qRContent.ContentDateTime = element.Element("ContentDateTime").Value;
                     qRContent.ContentDescription = element.Element("ContentDescription").Value;
-                    qRContent.Content.Type = (BarcodeContent.BarcodeType)Enum.Parse(typeof(BarcodeContent.BarcodeType), element.Element("Type").Value.ToString(), true);
+                    qRContent.Content.Type = (BarcodeContent.BarcodeType)Enum.Parse(typeof(BarcodeContent.BarcodeType), element.Element("Type").Value, true);
                     qRContent.Content.OriginalString = element.Element("OriginalString").Value;
                     qRContent.Content.EMail = element.Element("EMail").Value;
                     qRContent.Content.Geo = element.Element("Geo").Value;

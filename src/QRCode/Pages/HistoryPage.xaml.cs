@@ -52,8 +52,8 @@ namespace QRCode.Pages
                 }
                 else
                 {
-                    Border ListBoxItem = (sender as Border);
-                    StackPanel itemPanel = ListBoxItem.Child as StackPanel;
+                    Border itemBorder = sender as Border;
+                    StackPanel itemPanel = itemBorder.Child as StackPanel;
                     CheckBox checkBox = (itemPanel.Children[0] as CheckBox);
                     checkBox.IsChecked = !(checkBox.IsChecked);
                 }

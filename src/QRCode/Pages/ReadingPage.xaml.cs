@@ -151,28 +151,28 @@ namespace QRCode.Pages
                     LatticeBackgroundStoryboard.Stop();
                 });
 
-                string ApplicationGuid = Utility.RandomString(20);
-                string jpegPath = ApplicationGuid + ".jpeg";
-                string xmlPath = ApplicationGuid + ".xml";
+                string randomFileName = Utility.RandomString(20);
+                string jpegPath = randomFileName + ".jpeg";
+                string xmlPath = randomFileName + ".xml";
                 BarcodeContent barcodeContent = BarcodeContent.ParseBarcode(e.ResultString);
                 string datetimeString = DateTime.Now.ToString(CultureInfo.InvariantCulture);
 
-                base.Dispatcher.BeginInvoke(() =>
+                Dispatcher.BeginInvoke(() =>
                 {
                     App.QRContent = new QRContent(jpegPath, string.Empty, datetimeString, barcodeContent);
                 });
 
-                base.Dispatcher.BeginInvoke(() =>
+                Dispatcher.BeginInvoke(() =>
                 {
                     Utility.SaveJpegToIsolatedStorage(e.ResultWriteableBitmap, jpegPath, 70);
                 });
 
-                base.Dispatcher.BeginInvoke(() =>
+                Dispatcher.BeginInvoke(() =>
                 {
                     QRContent.Save(App.QRContent, xmlPath);
                 });
 
-                base.Dispatcher.BeginInvoke(() =>
+                Dispatcher.BeginInvoke(() =>
                 {
                     App.QRSummaries.Insert(0, new QRSummary(jpegPath, xmlPath, string.Empty, App.QRContent.Content.Type.ToString(), datetimeString, GetSummaryString(barcodeContent)));
                 });
@@ -196,7 +196,7 @@ namespace QRCode.Pages
                     CaptureCompleteStoryboard.Begin();
                 });
 
-                base.Dispatcher.BeginInvoke(() =>
+                Dispatcher.BeginInvoke(() =>
                 {
                     Utility.Vibrate();
                 });
@@ -211,7 +211,7 @@ namespace QRCode.Pages
             catch (Exception) { }
         }
 
-        private string GetSummaryString(Classes.BarcodeContent barcodeContent)
+        private string GetSummaryString(BarcodeContent barcodeContent)
         {
             if (barcodeContent.Type == BarcodeContent.BarcodeType.EMAIL)
             {
@@ -278,8 +278,6 @@ namespace QRCode.Pages
         {
             try
             {
-                string originFileName = e.OriginalFileName;
-
                 if (e.Error != null || e.ChosenPhoto == null)
                 {
                     return;
@@ -290,10 +288,9 @@ namespace QRCode.Pages
                     imageSource.SetSource(e.ChosenPhoto);
                     e.ChosenPhoto.Dispose();
 
-                    WriteableBitmap photoChoosedWriteableBitmap = null;
-                    photoChoosedWriteableBitmap = new WriteableBitmap(imageSource);
+                    WriteableBitmap photoChosenWriteableBitmap = new WriteableBitmap(imageSource);
 
-                    RGBLuminanceSource luminance = new RGBLuminanceSource(photoChoosedWriteableBitmap, photoChoosedWriteableBitmap.PixelWidth, photoChoosedWriteableBitmap.PixelHeight);
+                    RGBLuminanceSource luminance = new RGBLuminanceSource(photoChosenWriteableBitmap, photoChosenWriteableBitmap.PixelWidth, photoChosenWriteableBitmap.PixelHeight);
                     com.google.zxing.common.HybridBinarizer binarizer = new com.google.zxing.common.HybridBinarizer(luminance);
                     com.google.zxing.BinaryBitmap binaryBitmap = new com.google.zxing.BinaryBitmap(binarizer);
 
@@ -309,28 +306,28 @@ namespace QRCode.Pages
                             LatticeBackgroundStoryboard.Stop();
                         });
 
-                        string ApplicationGuid = Utility.RandomString(20);
-                        string jpegPath = ApplicationGuid + ".jpeg";
-                        string xmlPath = ApplicationGuid + ".xml";
+                        string randomFileName = Utility.RandomString(20);
+                        string jpegPath = randomFileName + ".jpeg";
+                        string xmlPath = randomFileName + ".xml";
                         BarcodeContent barcodeContent = BarcodeContent.ParseBarcode(decodeString);
                         string datetimeString = DateTime.Now.ToString(CultureInfo.InvariantCulture);
 
-                        base.Dispatcher.BeginInvoke(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
-                            Utility.SaveJpegToIsolatedStorage(Utility.Rotate(photoChoosedWriteableBitmap, 270), jpegPath, 70);
+                            Utility.SaveJpegToIsolatedStorage(Utility.Rotate(photoChosenWriteableBitmap, 270), jpegPath, 70);
                         });
 
-                        base.Dispatcher.BeginInvoke(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             App.QRContent = new QRContent(jpegPath, string.Empty, datetimeString, barcodeContent);
                         });
 
-                        base.Dispatcher.BeginInvoke(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             QRContent.Save(App.QRContent, xmlPath);
                         });
 
-                        base.Dispatcher.BeginInvoke(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             App.QRSummaries.Insert(0, new QRSummary(jpegPath, xmlPath, string.Empty, App.QRContent.Content.Type.ToString(), datetimeString, GetSummaryString(barcodeContent)));
                         });
@@ -345,7 +342,7 @@ namespace QRCode.Pages
                             CaptureCompleteStoryboard.Begin();
                         });
 
-                        base.Dispatcher.BeginInvoke(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             Utility.Vibrate();
                         });
@@ -358,7 +355,7 @@ namespace QRCode.Pages
                     }
                     catch (Exception)
                     {
-                        base.Dispatcher.BeginInvoke(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             MessageBox.Show(AppResources.WP_INVALID_IMAGE_SOURCE_NORMAL);
                         });
@@ -370,24 +367,24 @@ namespace QRCode.Pages
 
         private void BuildApplicationBar()
         {
-            // 1. ApplicationBar 할당
+            // ApplicationBar 할당
             this.ApplicationBar = new ApplicationBar();
 
-            // 3. IconButton의 경로를 생성함
+            // IconButton의 경로를 생성함
             var OpenButtonUri = new Uri("/Resources/Images/appbar.feature.search.rest.png", UriKind.Relative);
             var HistoryButtonUri = new Uri("/Resources/Images/appbar.history.rest.png", UriKind.Relative);
 
-            // 4. OpenButton 구성
-            var applicationBarIconButton1 = new ApplicationBarIconButton(OpenButtonUri);
-            applicationBarIconButton1.Click += applicationBarIconOpenButton_Click;
-            applicationBarIconButton1.Text = AppResources.WP_OPEN_NORMAL;
-            this.ApplicationBar.Buttons.Add(applicationBarIconButton1);
+            // OpenButton 구성
+            var applicationBarIconOpenButton = new ApplicationBarIconButton(OpenButtonUri);
+            applicationBarIconOpenButton.Click += applicationBarIconOpenButton_Click;
+            applicationBarIconOpenButton.Text = AppResources.WP_OPEN_NORMAL;
+            this.ApplicationBar.Buttons.Add(applicationBarIconOpenButton);
 
-            // 5. HistoryButton 구성
-            var applicationBarIconButton2 = new ApplicationBarIconButton(HistoryButtonUri);
-            applicationBarIconButton2.Click += applicationBarIconHistoryButton_Click;
-            applicationBarIconButton2.Text = AppResources.WP_HISTORY_NORMAL;
-            this.ApplicationBar.Buttons.Add(applicationBarIconButton2);
+            // HistoryButton 구성
+            var applicationBarIconHistoryButton = new ApplicationBarIconButton(HistoryButtonUri);
+            applicationBarIconHistoryButton.Click += applicationBarIconHistoryButton_Click;
+            applicationBarIconHistoryButton.Text = AppResources.WP_HISTORY_NORMAL;
+            this.ApplicationBar.Buttons.Add(applicationBarIconHistoryButton);
         }
 
         private void applicationBarIconHistoryButton_Click(object sender, EventArgs e)
